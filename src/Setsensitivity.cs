@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class Setsensitivity : MonoBehaviour
+{
+	public GraphicsQuality Quality;
+
+
+
+	void OnMouseDown ()
+	{
+		SetQuality();
+	}
+	
+	/// <summary>
+	/// Reuses GraphicsQuality to pick the "Sensitivity" value; this button has only a mouse path.
+	/// </summary>
+	void SetQuality(){
+		switch (Quality) {
+		case GraphicsQuality.Low:
+			PlayerPrefs.SetString("Sensitivity", "Low");
+			break;
+		case GraphicsQuality.Medium:
+			PlayerPrefs.SetString("Sensitivity", "Medium");
+			break;			
+		case GraphicsQuality.High:
+			PlayerPrefs.SetString("Sensitivity", "High");
+			break;
+		default:
+			break;
+		}		
+		
+		Application.LoadLevel ("MainMenu");
+	}
+}
