@@ -1,0 +1,4 @@
+public enum Weapon
+{
+	Pistol, Revolver, AssaultRifle
+}
