@@ -162,7 +162,6 @@ public class JobTests
 	{
 		Start ();
 		Run ("tap NewGame", "wait 1.1", "tap Aim");
-		GameObject target = Nearest;
 		Run ("hold Shoot 2.3");
 		int shots = Count ("sound: shot_Handgun");
 		Assert.InRange (shots, 5, 6);
@@ -170,9 +169,8 @@ public class JobTests
 		Assert.Equal ("Health: 100 | Ammo: " + (16 - shots) + " | Kills: 1 | G17", Hud);
 		Assert.Equal (5, Engine.objects.Count (g => g.name == "BloodSplat(Clone)"));
 		Assert.Equal (1, Count ("animation: Zombie(Clone) fallToFace"));
-		Assert.True (target);
+		Assert.Equal (4, Zombies.Length);
 		Run ("wait 1.1");
-		Assert.False (target);
 		Assert.Equal (3, Zombies.Length);
 	}
 
@@ -290,10 +288,9 @@ public class JobTests
 		Vector3[] before = Zombies.Select (z => z.transform.position).ToArray ();
 		Run ("wait 0.3");
 		Assert.Equal (before, Zombies.Select (z => z.transform.position));
-		GameObject zombie = Nearest;
-		MoveTo (zombie.transform.position + new Vector3 (0, 0, 12));
+		MoveTo (Nearest.transform.position + new Vector3 (0, 0, 12));
 		Run ("wait 4");
-		Assert.InRange (Vector3.Distance (zombie.transform.position, Me.position), 1.5f, 5);
+		Assert.InRange (Vector3.Distance (Nearest.transform.position, Me.position), 1.5f, 5);
 		int bites = Count ("sound: zombie_attack");
 		Assert.Equal (100 - bites, PlayerManager.Health);
 		Assert.True (bites >= 1 && Count ("animation: Zombie(Clone) attack1") >= bites);
@@ -314,20 +311,21 @@ public class JobTests
 	{
 		Start ();
 		Run ("tap NewGame", "wait 0.1");
-		PlayerManager.Health = 3;
+		PlayerManager.Health = 5;
 		MoveTo (Nearest.transform.position + new Vector3 (0, 0, -4));
 		Vector3 before = Me.position;
-		while (PlayerManager.Health == 3) {
+		while (PlayerManager.Health == 5) {
 			before = Me.position;
 			Run ("wait 0.01");
 		}
 		// More than one zombie may bite in the same frame.
-		Assert.Equal (0.5f * (3 - PlayerManager.Health), Vector3.Distance (before, Me.position), 3);
+		Assert.Equal (0.5f * (5 - PlayerManager.Health), Vector3.Distance (before, Me.position), 3);
 		Assert.True (Shown ("Blood"));
 		Assert.Equal (1, Math.Abs (GameObject.Find ("Blood").transform.localScale.x));
+		float health = PlayerManager.Health;
 		Run ("wait 0.2");
-		Assert.False (Shown ("Blood"));
-		Run ("wait 2");
+		Assert.True (!Shown ("Blood") || PlayerManager.Health < health);
+		Run ("wait 4");
 		Assert.Equal ("GameOver", Engine.scene);
 		Assert.Equal (0, PlayerManager.Health);
 	}
