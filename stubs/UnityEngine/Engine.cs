@@ -47,7 +47,8 @@ namespace UnityEngine
 		public static void Frame ()
 		{
 			DateTime now = DateTime.Now;
-			Time.deltaTime = (float)(now - lastFrame).TotalSeconds * Time.timeScale;
+			// At most a third of a second, as Unity's maximumDeltaTime has it.
+			Time.deltaTime = Math.Min ((float)(now - lastFrame).TotalSeconds, 1 / 3f) * Time.timeScale;
 			lastFrame = now;
 			List<MonoBehaviour> behaviours = objects.Where (g => g.activeInHierarchy).SelectMany (g => g.components.OfType<MonoBehaviour> ()).ToList ();
 			foreach (MonoBehaviour b in behaviours)
@@ -159,7 +160,6 @@ namespace UnityEngine
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position, deltaPosition;
 		public TouchPhase phase;
 	}
