@@ -59,19 +59,22 @@ namespace UnityEngine
 			// Mouse clicks, and touches that begin, as the mouse simulation on a phone does.
 			foreach (Vector2 p in Input.touches.Where (t => t.phase == TouchPhase.Began).Select (t => t.position).Concat (Input.clicks))
 				objects.LastOrDefault (g => g.activeInHierarchy && g.GetComponent<GUITexture> () is GUITexture t && t.enabled && t.HitTest (p))?.Send ("OnMouseDown", new object[0], false);
-			foreach (string method in new [] { "Update", "OnGUI" }) {
-				if (method == "OnGUI")
-					GUILayout.labels.Clear ();
-				foreach (MonoBehaviour b in behaviours)
-					if (b.started && Runs (b))
-						Call (b, method);
-			}
+			CallAll (behaviours, "Update");
+			GUILayout.labels.Clear ();
+			CallAll (behaviours, "OnGUI");
 			Triggers ();
 			foreach (Object o in destroys.ToArray ())
 				Remove (o);
 			destroys.Clear ();
 			if (nextLevel != null)
 				Load (nextLevel);
+		}
+
+		static void CallAll (List<MonoBehaviour> behaviours, string method)
+		{
+			foreach (MonoBehaviour b in behaviours)
+				if (b.started && Runs (b))
+					Call (b, method);
 		}
 
 		static bool Runs (MonoBehaviour b) => b && b.gameObject && b.enabled && b.gameObject.activeInHierarchy;
