@@ -22,11 +22,10 @@ public class IronSights : MonoBehaviour {
     }
 
 	void Update () {
-		if (aiming && transform.localPosition != AimPosition) {
-            curVect = AimPosition - transform.localPosition;
+		if (aiming) {
             // A step of vector/0.35 per second covers the full distance in about 0.35 s. It snaps
-            // once the remaining gap is smaller than one step minus 0.5.
-            if (Mathf.Abs(Vector3.Distance(transform.localPosition, AimPosition)) < (curVect.magnitude / aimSpeed) * Time.deltaTime - 0.5) {
+            // once the remaining gap is smaller than one step.
+            if (Mathf.Abs(Vector3.Distance(transform.localPosition, AimPosition)) < (curVect.magnitude / aimSpeed) * Time.deltaTime) {
                 transform.localPosition = AimPosition;
             }
             else {

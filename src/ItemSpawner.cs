@@ -54,8 +54,8 @@ public class ItemSpawner : MonoBehaviour {
 		for (int i=0; i<Amount; i++) {
 			
 			// Ceil of value*Length, minus one, gives an index in 0..Length-1. Random.value can
-			// return exactly 0, which gives -1.
-			int whichMob = (int)Mathf.Ceil(UnityEngine.Random.value * Items.Length);
+			// return exactly 0, so the slot is at least 1.
+			int whichMob = Mathf.Max((int)Mathf.Ceil(UnityEngine.Random.value * Items.Length), 1);
 			--whichMob;
 			
 			int leftOrRight = random.Next(0, 2) == 0 ? 1 : -1;

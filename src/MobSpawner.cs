@@ -52,7 +52,7 @@ public class MobSpawner : MonoBehaviour {
 		
 		for (int i=0; i<Amount; i++) {
 			
-			int whichMob = (int)Mathf.Ceil(UnityEngine.Random.value * Mobs.Length);
+			int whichMob = Mathf.Max((int)Mathf.Ceil(UnityEngine.Random.value * Mobs.Length), 1);
 			--whichMob;
 			
 			int leftOrRight = random.Next(0, 2) == 0 ? 1 : -1;

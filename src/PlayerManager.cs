@@ -33,11 +33,17 @@ public class PlayerManager : MonoBehaviour
 	void Spawn ()
 	{
 		// Picks a slot from 1 to Length, then shifts it to a 0-based index; for example, 4 points
-		// and a value of 0.6 give Ceil(2.4) = 3, which is index 2.
-		int Max = (int)Mathf.Ceil(UnityEngine.Random.value * SpawnLocs.Length);
+		// and a value of 0.6 give Ceil(2.4) = 3, which is index 2. A value of exactly 0 takes slot 1.
+		int Max = Mathf.Max((int)Mathf.Ceil(UnityEngine.Random.value * SpawnLocs.Length), 1);
 		Max--;
 		var pos = new Vector3 (SpawnLocs [Max].transform.position.x, SpawnLocs [Max].transform.position.y, SpawnLocs [Max].transform.position.z);
 		transform.position = pos;
+		// A new game starts afresh; the statics still hold the last game's values.
+		Health = 100;
+		KillCount = 0;
+		WeaponManager.Ammo_Pistol = 16;
+		WeaponManager.Ammo_Revolver = 0;
+		WeaponManager.Ammo_AssaultRifle = 0;
 	}
 	
 	public void TakeDamage (float amount)
@@ -67,7 +73,7 @@ public class PlayerManager : MonoBehaviour
 		PlayerPrefs.SetFloat ("z", transform.position.z);
 		PlayerPrefs.SetFloat ("health", Health);
 		PlayerPrefs.SetInt ("killCount", KillCount);
-		PlayerPrefs.SetInt ("ticks", (int)SpawnTime.Ticks);
+		PlayerPrefs.SetString ("ticks", SpawnTime.Ticks.ToString ());
 		PlayerPrefs.SetInt ("ammopistol", WeaponManager.Ammo_Pistol);
 		PlayerPrefs.SetInt ("ammoak47", WeaponManager.Ammo_AssaultRifle);
 		PlayerPrefs.SetInt ("ammorevolver", WeaponManager.Ammo_Revolver);
@@ -93,20 +99,20 @@ public class PlayerManager : MonoBehaviour
 		Health = PlayerPrefs.GetFloat ("health");
 		KillCount = PlayerPrefs.GetInt ("killCount");
 		try {
-			// A negative stored value makes the DateTime constructor throw; SpawnTime then keeps
-			// its construction-time value.
-			SpawnTime = new DateTime(PlayerPrefs.GetInt ("ticks"));
+			// A missing or unreadable stored value makes Parse throw; SpawnTime then keeps its
+			// construction-time value.
+			SpawnTime = new DateTime(long.Parse (PlayerPrefs.GetString ("ticks")));
 		} catch (Exception) {}
 		WeaponManager.Ammo_Pistol = PlayerPrefs.GetInt ("ammopistol");
 		WeaponManager.Ammo_AssaultRifle = PlayerPrefs.GetInt ("ammoak47");
 		WeaponManager.Ammo_Revolver = PlayerPrefs.GetInt ("ammorevolver");
 		
-		// Weapons are appended after whatever the list already holds, and this order sets the slot
-		// order for NextWeapon.
-		if (PlayerPrefs.GetInt ("hasak47") == 1) {
+		// Weapons not yet held are appended after whatever the list already holds, and this order
+		// sets the slot order for NextWeapon.
+		if (PlayerPrefs.GetInt ("hasak47") == 1 && !WeaponManager.Weapons.Contains(Weapon.AssaultRifle)) {
 			WeaponManager.Weapons.Add(Weapon.AssaultRifle);
 		}
-		if (PlayerPrefs.GetInt ("hasrevolver") == 1) {
+		if (PlayerPrefs.GetInt ("hasrevolver") == 1 && !WeaponManager.Weapons.Contains(Weapon.Revolver)) {
 			WeaponManager.Weapons.Add(Weapon.Revolver);
 		}
 	}

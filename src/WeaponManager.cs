@@ -21,8 +21,10 @@ public class WeaponManager : MonoBehaviour
 	public AudioClip NoAmmo;
 	
 	public void Start(){
-		// Must run before SelectWeapon, because SelectedWeapon indexes this list.
-		Weapons.Add(Weapon.Pistol);
+		// Must run before SelectWeapon, because SelectedWeapon indexes this list. The list outlives
+		// the scene, so the pistol is added only once.
+		if (!Weapons.Contains(Weapon.Pistol))
+			Weapons.Add(Weapon.Pistol);
 
 		SelectWeapon(SelectedWeapon);
 	}

@@ -69,6 +69,10 @@ public class JobTests
 	public void NewGameStandsAtASpawnPointWithAFullHud ()
 	{
 		Start ();
+		// What a lost game leaves in the statics of the same run.
+		PlayerManager.Health = 0;
+		PlayerManager.KillCount = 3;
+		WeaponManager.Ammo_Pistol = 0;
 		Run ("tap NewGame", "wait 0.1");
 		Assert.Equal ("GameScene", Engine.scene);
 		Assert.Contains (Me.position, new [] { new Vector3 (-2, 0, 0), new Vector3 (2, 0, 0) });
@@ -86,6 +90,7 @@ public class JobTests
 		WeaponManager.Ammo_Pistol = 5;
 		Pick ("AK47");
 		Vector3 saved = Me.position;
+		DateTime spawned = Me.GetComponent<PlayerManager> ().SpawnTime;
 		Run ("tap Pause", "tap Quit");
 		Assert.Equal ("MainMenu", Engine.scene);
 		for (int run = 0; run < 2; run++) {
@@ -94,6 +99,7 @@ public class JobTests
 			Run ("tap Continue", "wait 0.1");
 			Assert.Equal ("GameScene", Engine.scene);
 			Assert.Equal (saved, Me.position);
+			Assert.Equal (spawned, Me.GetComponent<PlayerManager> ().SpawnTime);
 			Assert.Equal (42, PlayerManager.Health);
 			Assert.Equal (3, PlayerManager.KillCount);
 			Assert.Equal (5, WeaponManager.Ammo_Pistol);

@@ -79,6 +79,7 @@ namespace UnityEngine
 		public const float Infinity = float.PositiveInfinity, Deg2Rad = (float)Math.PI / 180, Rad2Deg = 180 / (float)Math.PI;
 		public static float Ceil (float f) => (float)Math.Ceiling (f);
 		public static float Abs (float f) => Math.Abs (f);
+		public static int Max (int a, int b) => Math.Max (a, b);
 		public static float Clamp (float v, float min, float max) => Math.Max (min, Math.Min (max, v));
 	}
 
