@@ -80,7 +80,7 @@ public class IronSights : MonoBehaviour {
 	
 	private GameObject FindClosestEnemy() {
 		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Zombie");
-		GameObject holder = null;
+		GameObject closest = null;
 		float dist = Mathf.Infinity;
 		Vector3 position = GameObject.Find ("Player").transform.position;
 		
@@ -90,11 +90,11 @@ public class IronSights : MonoBehaviour {
 			
 			// 1500 is a squared distance, about 38.7 units. Farther zombies are never targeted.
 			if (curDist < dist && curDist < 1500) {
-				holder = e;
+				closest = e;
 				dist = curDist;
 			}
 		}
 		
-		return holder;
+		return closest;
 	}
 }

@@ -55,8 +55,8 @@ public class ItemSpawner : MonoBehaviour {
 			
 			// Ceil of value*Length, minus one, gives an index in 0..Length-1. Random.value can
 			// return exactly 0, so the slot is at least 1.
-			int whichMob = Mathf.Max((int)Mathf.Ceil(UnityEngine.Random.value * Items.Length), 1);
-			--whichMob;
+			int whichItem = Mathf.Max((int)Mathf.Ceil(UnityEngine.Random.value * Items.Length), 1);
+			--whichItem;
 			
 			int leftOrRight = random.Next(0, 2) == 0 ? 1 : -1;
 			int frontOrBack =  random.Next(0, 2) == 0 ? 1 : -1;
@@ -67,7 +67,7 @@ public class ItemSpawner : MonoBehaviour {
 			
 			Vector3 pos = new Vector3(transform.position.x + x, transform.position.y, transform.position.z + z);
 			
-			GameObject item = Instantiate(Items[whichMob], pos, Quaternion.Euler(0, 0, 0)) as GameObject;
+			GameObject item = Instantiate(Items[whichItem], pos, Quaternion.Euler(0, 0, 0)) as GameObject;
 			item.transform.parent = gameObject.transform;
 		}
 	}

@@ -34,9 +34,9 @@ public class PlayerManager : MonoBehaviour
 	{
 		// Picks a slot from 1 to Length, then shifts it to a 0-based index; for example, 4 points
 		// and a value of 0.6 give Ceil(2.4) = 3, which is index 2. A value of exactly 0 takes slot 1.
-		int Max = Mathf.Max((int)Mathf.Ceil(UnityEngine.Random.value * SpawnLocs.Length), 1);
-		Max--;
-		var pos = new Vector3 (SpawnLocs [Max].transform.position.x, SpawnLocs [Max].transform.position.y, SpawnLocs [Max].transform.position.z);
+		int whichSpawn = Mathf.Max((int)Mathf.Ceil(UnityEngine.Random.value * SpawnLocs.Length), 1);
+		whichSpawn--;
+		var pos = new Vector3 (SpawnLocs [whichSpawn].transform.position.x, SpawnLocs [whichSpawn].transform.position.y, SpawnLocs [whichSpawn].transform.position.z);
 		transform.position = pos;
 		// A new game starts afresh; the statics still hold the last game's values.
 		Health = 100;

@@ -8,13 +8,13 @@ public class Setsensitivity : MonoBehaviour
 
 	void OnMouseDown ()
 	{
-		SetQuality();
+		SetSensitivity();
 	}
 	
 	/// <summary>
 	/// Reuses GraphicsQuality to pick the "Sensitivity" value; this button has only a mouse path.
 	/// </summary>
-	void SetQuality(){
+	void SetSensitivity(){
 		switch (Quality) {
 		case GraphicsQuality.Low:
 			PlayerPrefs.SetString("Sensitivity", "Low");

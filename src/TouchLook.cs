@@ -115,7 +115,7 @@ public class TouchLook : MonoBehaviour
 	/// <summary>
 	/// Mouse-axis path that Unity never calls on its own, since it is not a message name.
 	/// </summary>
-	private void Update2()
+	private void UpdateFromMouseAxes()
 	{
 		if (Input.touchCount > 0) {
 			for (int i=0; i<Input.touches.Length; ++i) {
@@ -138,10 +138,10 @@ public class TouchLook : MonoBehaviour
 		} else return;
 		if (axes == TouchLook.RotationAxes.MouseXAndY)
 		{
-			float num = base.transform.localEulerAngles.y + Input.GetAxis("Mouse X") * this.sensitivityX;
+			float yaw = base.transform.localEulerAngles.y + Input.GetAxis("Mouse X") * this.sensitivityX;
 			this.rotationY += Input.GetAxis("Mouse Y") * this.sensitivityY;
 			this.rotationY = Mathf.Clamp(this.rotationY, this.minimumY, this.maximumY);
-			base.transform.localRotation = Quaternion.Lerp(base.transform.localRotation, Quaternion.Euler(0F, num, 0F), Time.deltaTime * 10F / this.smoothing);
+			base.transform.localRotation = Quaternion.Lerp(base.transform.localRotation, Quaternion.Euler(0F, yaw, 0F), Time.deltaTime * 10F / this.smoothing);
 		}
 		else if (axes == TouchLook.RotationAxes.MouseX)
 		{
