@@ -7,10 +7,6 @@ public class AK47Ammo : MonoBehaviour
 {
     private const int amount = 30;
 
-	public AK47Ammo ()
-	{
-	}
-
 	void OnTriggerEnter (Collider other)
 	{
 		if (other.gameObject.name == "Player") {

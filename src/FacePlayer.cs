@@ -30,7 +30,7 @@ public class FacePlayer : MonoBehaviour {
 		Vector3 scale = gameObject.transform.localScale;
 		// Forces a negative y scale every frame, so the image stays flipped even if the scale is
 		// set positive elsewhere.
-		scale.y = 0f - Mathf.Abs(scale.y);
+		scale.y = -Mathf.Abs(scale.y);
 		gameObject.transform.localScale = scale;
 		
 		gameObject.GetComponent<MeshRenderer>().enabled = true;

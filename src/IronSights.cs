@@ -43,7 +43,7 @@ public class IronSights : MonoBehaviour {
 
     public void Aim() {
         Debug.Log (System.DateTime.Now + " aiming");
-        (GameObject.Find("Crosshair").GetComponent<GUITexture>()).enabled = false;
+        GameObject.Find("Crosshair").GetComponent<GUITexture>().enabled = false;
         Camera.main.fieldOfView = aimFOV;
 
         if (!aiming) {
@@ -71,7 +71,7 @@ public class IronSights : MonoBehaviour {
 
     public void Release() {
 		Debug.Log ("Releasing");
-        (GameObject.Find("Crosshair").GetComponent<GUITexture>()).enabled = true;
+        GameObject.Find("Crosshair").GetComponent<GUITexture>().enabled = true;
         Camera.main.fieldOfView = startFOV;
         aiming = false;
 

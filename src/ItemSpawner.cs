@@ -67,7 +67,7 @@ public class ItemSpawner : MonoBehaviour {
 			
 			Vector3 pos = new Vector3(transform.position.x + x, transform.position.y, transform.position.z + z);
 			
-			GameObject item = Instantiate(Items[whichItem], pos, Quaternion.Euler(0, 0, 0)) as GameObject;
+			GameObject item = Instantiate(Items[whichItem], pos, Quaternion.identity) as GameObject;
 			item.transform.parent = gameObject.transform;
 		}
 	}

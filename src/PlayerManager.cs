@@ -36,8 +36,7 @@ public class PlayerManager : MonoBehaviour
 		// and a value of 0.6 give Ceil(2.4) = 3, which is index 2. A value of exactly 0 takes slot 1.
 		int whichSpawn = Mathf.Max((int)Mathf.Ceil(UnityEngine.Random.value * SpawnLocs.Length), 1);
 		whichSpawn--;
-		var pos = new Vector3 (SpawnLocs [whichSpawn].transform.position.x, SpawnLocs [whichSpawn].transform.position.y, SpawnLocs [whichSpawn].transform.position.z);
-		transform.position = pos;
+		transform.position = SpawnLocs [whichSpawn].transform.position;
 		// A new game starts afresh; the statics still hold the last game's values.
 		Health = 100;
 		KillCount = 0;

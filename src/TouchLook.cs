@@ -11,7 +11,7 @@ public class TouchLook : MonoBehaviour
 		MouseY
 	}
 	
-	public TouchLook.RotationAxes axes = TouchLook.RotationAxes.MouseXAndY;
+	public RotationAxes axes = RotationAxes.MouseXAndY;
 	
 	public float sensitivityX = 15F;
 	
@@ -33,9 +33,9 @@ public class TouchLook : MonoBehaviour
 	private void Start()
 	{
 		// Freezing the rigidbody's rotation stops physics from fighting this script's rotation.
-		if ((bool)base.rigidbody)
+		if (rigidbody)
 		{
-			base.rigidbody.freezeRotation = true;
+			rigidbody.freezeRotation = true;
 		}
 		
 		// Any stored value other than high/medium/low, including a missing one, leaves the
@@ -76,7 +76,7 @@ public class TouchLook : MonoBehaviour
 				float x = touch.deltaPosition.x * 0.1F;
 				float y = touch.deltaPosition.y * 0.1F;
 				
-				if (axes == TouchLook.RotationAxes.MouseX) {
+				if (axes == RotationAxes.MouseX) {
 		            x = Mathf.Clamp (x, -1.0f, 1.0f);
 					
 					rotationX += x * sensitivityX;
@@ -136,24 +136,24 @@ public class TouchLook : MonoBehaviour
 				}
 			}
 		} else return;
-		if (axes == TouchLook.RotationAxes.MouseXAndY)
+		if (axes == RotationAxes.MouseXAndY)
 		{
-			float yaw = base.transform.localEulerAngles.y + Input.GetAxis("Mouse X") * this.sensitivityX;
-			this.rotationY += Input.GetAxis("Mouse Y") * this.sensitivityY;
-			this.rotationY = Mathf.Clamp(this.rotationY, this.minimumY, this.maximumY);
-			base.transform.localRotation = Quaternion.Lerp(base.transform.localRotation, Quaternion.Euler(0F, yaw, 0F), Time.deltaTime * 10F / this.smoothing);
+			float yaw = transform.localEulerAngles.y + Input.GetAxis("Mouse X") * sensitivityX;
+			rotationY += Input.GetAxis("Mouse Y") * sensitivityY;
+			rotationY = Mathf.Clamp(rotationY, minimumY, maximumY);
+			transform.localRotation = Quaternion.Lerp(transform.localRotation, Quaternion.Euler(0F, yaw, 0F), Time.deltaTime * 10F / smoothing);
 		}
-		else if (axes == TouchLook.RotationAxes.MouseX)
+		else if (axes == RotationAxes.MouseX)
 		{
-			this.rotationX += Input.GetAxis("Mouse X") * this.sensitivityX;
+			rotationX += Input.GetAxis("Mouse X") * sensitivityX;
 			if (Quaternion.Angle(Quaternion.Euler(0, rotationX, 0), transform.localRotation) < 90)
-				base.transform.localRotation = Quaternion.Lerp(base.transform.localRotation, Quaternion.Euler(0, this.rotationX, 0), Time.deltaTime * 10F / this.smoothing);
+				transform.localRotation = Quaternion.Lerp(transform.localRotation, Quaternion.Euler(0, rotationX, 0), Time.deltaTime * 10F / smoothing);
 		}
 		else
 		{
-			this.rotationY += Input.GetAxis("Mouse Y") * this.sensitivityY;
-			this.rotationY = Mathf.Clamp(this.rotationY, this.minimumY, this.maximumY);
-			base.transform.localRotation = Quaternion.Lerp(base.transform.localRotation, Quaternion.Euler( -1 * this.rotationY, 0F, 0F), Time.deltaTime * 10F / this.smoothing);
+			rotationY += Input.GetAxis("Mouse Y") * sensitivityY;
+			rotationY = Mathf.Clamp(rotationY, minimumY, maximumY);
+			transform.localRotation = Quaternion.Lerp(transform.localRotation, Quaternion.Euler( -1 * rotationY, 0F, 0F), Time.deltaTime * 10F / smoothing);
 		}
 	}
 	

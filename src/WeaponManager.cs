@@ -70,7 +70,6 @@ public class WeaponManager : MonoBehaviour
 
                 //cast ray
                 RaycastHit hit;
-                hit = new RaycastHit();
 
                 // The ray starts at the camera and points straight ahead, limited to the weapon's
                 // range.

@@ -124,7 +124,7 @@ public class Zombie : MonoBehaviour {
 	
 	public bool CanSeeMe () {
 		// Relies on child index 1 having the visible renderer.
-		if ((gameObject.transform.GetChild(1)).renderer.IsVisibleFrom(Camera.main)) {
+		if (gameObject.transform.GetChild(1).renderer.IsVisibleFrom(Camera.main)) {
 			return true;
 		}
 		
